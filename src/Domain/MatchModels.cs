@@ -34,7 +34,7 @@ namespace EcosDelUmbral.Domain
     /// JsonUtility maps JSON keys to fields by exact name, so these snake_case names must stay as
     /// the server spells them. Ids and flags arrive as text, hence the string fields.
     /// </summary>
-    [Serializable] public sealed class SocialItem { public string id; public string requested_by; public string user_id; public string status; public string display_name; public string direction; public bool is_online; }
+    [Serializable] public sealed class SocialItem { public string id; public string requested_by; public string user_id; public string status; public string display_name; public string direction; public string is_online; }
     /// <summary>
     /// One intent covers every friend action. JsonUtility writes all public fields, so the fields
     /// an action doesn't use are still sent with their defaults.

@@ -25,6 +25,9 @@ namespace EcosDelUmbral.Tests
             Assert.Empty(envelope.data.lanes[0].enemy);
             Assert.Equal(envelope.data.events[0].territoryId, envelope.data.territories[0].id);
             Assert.Equal("player", envelope.data.result.winner);
+
+            var social = JsonUtility.FromJson<SocialOverviewEnvelope>("{\"ok\":true,\"data\":{\"friends\":[{\"id\":\"4\",\"is_online\":\"1\"}]}}");
+            Assert.Equal("1", social.data.friends[0].is_online);
         }
 
         [Fact]
