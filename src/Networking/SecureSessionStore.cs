@@ -12,7 +12,7 @@ namespace EcosDelUmbral.Networking
         /// Only the Windows player and editor persist sessions. Every other platform forgets the
         /// session when the app closes.
         /// </summary>
-        public static ISecureSessionStore Create() => Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor ? new WindowsCredentialSessionStore() : (ISecureSessionStore)new VolatileSessionStore();
+        public static ISecureSessionStore Create() => Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor ? new WindowsCredentialSessionStore() : new VolatileSessionStore();
     }
 
     /// <summary>
