@@ -9,7 +9,7 @@ namespace EcosDelUmbral.Networking
     /// slash, so callers can append relative paths directly.
     /// </summary>
     public sealed class RuntimeServerConfiguration {
-        private const string DefaultServerHost = "http://192.168.100.21/EcosDelUmbralDev/";
+        private const string DefaultServerUrl = "http://192.168.100.21/EcosDelUmbralDev/";
         private const string DevelopmentApplicationPath = "/EcosDelUmbralDev/";
         private RuntimeServerConfiguration(string serverUrl, string apiUrl, string assetUrl, string filePath) {
             ServerUrl = serverUrl; ApiUrl = apiUrl; AssetUrl = assetUrl; FilePath = filePath;
@@ -38,14 +38,14 @@ namespace EcosDelUmbral.Networking
         }
 
         public static string ResolveServerUrl(string candidate) {
-            string value = string.IsNullOrWhiteSpace(candidate) ? DefaultServerHost : candidate.Trim().TrimEnd('/');
+            string value = string.IsNullOrWhiteSpace(candidate) ? DefaultServerUrl : candidate.Trim().TrimEnd('/');
             if (!value.Contains("://")) value = value.StartsWith("192.168.", StringComparison.Ordinal)
                 || value.StartsWith("localhost", StringComparison.OrdinalIgnoreCase)
                 || value.StartsWith("127.0.0.1", StringComparison.Ordinal) ? "http://" + value : "https://" + value;
             if (!Uri.TryCreate(value, UriKind.Absolute, out Uri uri) || uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) {
-                Debug.LogWarning("serverUrl no contiene un host HTTP válido; se usará " + DefaultServerHost + ".");
-                // This recursion ends because the default host always parses as http.
-                return ResolveServerUrl(DefaultServerHost);
+                Debug.LogWarning("serverUrl no contiene un host HTTP válido; se usará " + DefaultServerUrl + ".");
+                // This recursion ends because the default URL always parses as http.
+                return ResolveServerUrl(DefaultServerUrl);
             }
 
             // Query and fragment are dropped so that later appends such as "api/" cannot end up
